@@ -199,7 +199,7 @@ namespace NDDU
 				this.dataGridView.Columns[(int)ColumnDef.PORT].Visible = true;
 
 				TimeSpan ts = TimeSpan.FromSeconds(row_data.device.Uptime);
-				this.dataGridView.Rows[row_index].Cells[(int)ColumnDef.UPTIME].Value = String.Format("{0:D2}h:{1:D2}m:{2:D2}s", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
+				this.dataGridView.Rows[row_index].Cells[(int)ColumnDef.UPTIME].Value = String.Format("{0:D3}h {1:D2}m {2:D2}s", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
 				this.dataGridView.Columns[(int)ColumnDef.UPTIME].Visible = true;
 			}
 
@@ -232,6 +232,8 @@ namespace NDDU
 				if (row_data.when < min_when)
 				{
 					RemoveDevice(row_data.device.MacAddress);
+					// The next row has slid into index i.
+					i--;
 				}				
 			}
 		}

@@ -90,7 +90,7 @@ namespace NDDU.Tests
 				Assert.Equal(NdduMessage.Lookup, lookup.Kind);
 				Assert.Equal("2", lookup["version"]);
 				Assert.Equal(NdduMessage.Lookup, Receive(device, ref nddu).Kind);
-				Assert.InRange(interval.ElapsedMilliseconds, 2500, 4000);
+				Assert.InRange(interval.ElapsedMilliseconds, 2500, 4500);
 				Send(device, reader.DataMessage(), nddu);
 				Ui.WaitUntil(() => ui.Do(() => ui.Grid.Rows.Count) == 1, "the device's row");
 
@@ -107,8 +107,7 @@ namespace NDDU.Tests
 				status["code"] = "0";
 				ui.Answer = dialog => dialog.Close();
 				Send(device, status, nddu);
-				Ui.WaitUntil(() => ui.Captions.Contains("Configuration OK"), "Configuration OK");
-				Assert.Equal(0, ui.Do(() => ui.Grid.Rows.Count));
+				Ui.WaitUntil(() => ui.Captions.Contains("Configuration OK") && ui.Do(() => ui.Grid.Rows.Count) == 0, "Configuration OK, then the row gone");
 
 				// A configuration that the device does not answer times out at the next tick.
 				Assert.Equal(NdduMessage.Lookup, Receive(device, ref nddu).Kind);

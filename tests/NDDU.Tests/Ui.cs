@@ -9,8 +9,8 @@ using Xunit;
 namespace NDDU.Tests
 {
 	/// <summary>
-	/// Runs MainForm on a UI thread of its own. Each other form that opens over it (the splash, a
-	/// message box, a dialog) has its caption recorded, then is handed to Answer, which by default
+	/// Runs MainForm on a UI thread of its own. Each other form that opens on that thread (the
+	/// splash, a message box, a dialog) has its caption recorded, then is handed to Answer, which by default
 	/// closes it.
 	/// </summary>
 	class Ui
@@ -38,7 +38,7 @@ namespace NDDU.Tests
 					{
 						foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
 						{
-							if (dialog != Form && dialog.Visible && seen.Add(dialog))
+							if (dialog != Form && dialog.Visible && !dialog.InvokeRequired && seen.Add(dialog))
 							{
 								lock (captions)
 									captions.Add(dialog.Text);

@@ -10,8 +10,8 @@ namespace NDDU.Tests
 {
 	/// <summary>
 	/// Runs MainForm on a UI thread of its own. Each other form that opens on that thread (the
-	/// splash, a message box, a dialog) has its caption recorded, then is handed to Answer, which by default
-	/// closes it.
+	/// splash, a message box, a dialog) has its caption recorded, then is handed to Answer,
+	/// which by default closes it.
 	/// </summary>
 	class Ui
 	{

@@ -29,7 +29,7 @@ namespace NDDU
 		private System.Windows.Forms.DataGridViewTextBoxColumn Mode;
 		private System.Windows.Forms.DataGridViewTextBoxColumn Port;
 		private System.Windows.Forms.DataGridViewTextBoxColumn Uptime;
-		private System.Windows.Forms.DataGridViewTextBoxColumn columnFW;
+		private System.Windows.Forms.DataGridViewTextBoxColumn columnInfo;
 
 		/// <summary>
 		/// Clean up any resources being used.
@@ -73,7 +73,7 @@ namespace NDDU
 			this.Mode = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.Port = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.Uptime = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.columnFW = new System.Windows.Forms.DataGridViewTextBoxColumn();
+			this.columnInfo = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.pHeader.SuspendLayout();
 			this.panel3.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.dataGridView)).BeginInit();
@@ -131,7 +131,7 @@ namespace NDDU
 									this.Mode,
 									this.Port,
 									this.Uptime,
-									this.columnFW});
+									this.columnInfo});
 			this.dataGridView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dataGridView.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
 			this.dataGridView.Location = new System.Drawing.Point(3, 3);
@@ -290,13 +290,13 @@ namespace NDDU
 			this.Uptime.Visible = false;
 			this.Uptime.Width = 80;
 			// 
-			// columnFW
+			// columnInfo
 			// 
-			this.columnFW.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-			this.columnFW.HeaderText = "Info / Location";
-			this.columnFW.MinimumWidth = 140;
-			this.columnFW.Name = "columnFW";
-			this.columnFW.ReadOnly = true;
+			this.columnInfo.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+			this.columnInfo.HeaderText = "Info / Location";
+			this.columnInfo.MinimumWidth = 140;
+			this.columnInfo.Name = "columnInfo";
+			this.columnInfo.ReadOnly = true;
 			// 
 			// MainForm
 			// 

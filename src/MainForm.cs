@@ -93,7 +93,7 @@ namespace NDDU
 			catch
 			{
 				MessageBox.Show(
-					String.Format("This application failed to open UDP port #{0}. Maybe there's another application already listening on this port, or your firewall prevents using this port. This application will now terminate.", 3999),
+					String.Format("This application failed to open UDP port #{0}. Maybe there's another application already listening on this port, or your firewall prevents using this port. This application will now terminate.", NdduManager.Port),
 					"Failed to create NDDU listener",
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				Application.Exit();

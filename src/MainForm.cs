@@ -402,7 +402,7 @@ namespace NDDU
 			if (!IPAddress.TryParse(device.Ipv4Address, out address) || address.AddressFamily != AddressFamily.InterNetwork)
 				return null;
 			Uri uri;
-			if (!Uri.TryCreate(String.Format("http://{1}{0}", device.ConfigGotoPage, address), UriKind.Absolute, out uri))
+			if (!Uri.TryCreate(String.Format("http://{0}{1}", address, device.ConfigGotoPage), UriKind.Absolute, out uri))
 				return null;
 			if (uri.Scheme != Uri.UriSchemeHttp || uri.HostNameType != UriHostNameType.IPv4 || !String.IsNullOrEmpty(uri.UserInfo))
 				return null;

@@ -13,7 +13,7 @@ using Xunit;
 namespace NDDU.Tests
 {
 	/// <summary>
-	/// The jobs of NDDU, through MainForm as Program joins it. Needs a display (xvfb-run).
+	/// What NDDU does, through MainForm as Program joins it. Needs a display (xvfb-run).
 	/// </summary>
 	public class MainFormTests
 	{
